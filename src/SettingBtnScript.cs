@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class SettingBtnScript : MonoBehaviour
+{
+    public GameObject settingPanel;
+    public GameObject joystickBtn;
+    public GameObject runBtn;
+    public GameObject Text;
+
+    // Use this for initialization
+    void Start()
+    {
+        // The hint text appears only on level 1.
+        if(GameManager.Instance.CurrentLevel==1)
+        {
+            Text.SetActive(true);
+        }
+    }
+
+    public void OnSettingBtn()
+    {
+        settingPanel.SetActive(true);
+    }
+    /// <summary>
+    /// The joystick and run buttons are exclusive. Each choice hides the other and closes the
+    /// settings panel.
+    /// </summary>
+    public void OnActivejoyStick()
+    {
+        settingPanel.SetActive(false);
+        runBtn.SetActive(false);
+        joystickBtn.SetActive(true);
+    }
+    public void OnActiveRun()
+    {
+        settingPanel.SetActive(false);
+        joystickBtn.SetActive(false);
+        runBtn.SetActive(true);
+    }
+}
