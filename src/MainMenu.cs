@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening;
 using UnityEngine.Purchasing;
 using ControlFreak2;
 public class MainMenu : MonoBehaviour {
