@@ -457,41 +457,25 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         const string FileName = "PlayerPrefs.txt";
-        static Dictionary<string, int> values;
-
-        static Dictionary<string, int> Values
-        {
-            get
-            {
-                if (values == null)
-                {
-                    values = new Dictionary<string, int>();
-                    if (File.Exists(FileName))
-                        foreach (string line in File.ReadAllLines(FileName))
-                        {
-                            string[] pair = line.Split('=');
-                            if (pair.Length == 2) values[pair[0].Trim()] = int.Parse(pair[1]);
-                        }
-                }
-                return values;
-            }
-        }
+        static readonly Dictionary<string, int> values = File.Exists(FileName)
+            ? File.ReadAllLines(FileName).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
+            : new Dictionary<string, int>();
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             int value;
-            return Values.TryGetValue(key, out value) ? value : defaultValue;
+            return values.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
         {
-            Values[key] = value;
+            values[key] = value;
             Save();
         }
 
         public static void DeleteAll()
         {
-            Values.Clear();
+            values.Clear();
             Save();
         }
 
