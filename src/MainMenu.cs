@@ -102,6 +102,7 @@ public class MainMenu : MonoBehaviour {
     }
     public void RestorePurchases()
     {
+        Purchaser.Instance.RestorePurchases();
     }
 
     public void PrivacyBtnUp()

@@ -31,8 +31,8 @@ public class SetHandIk : MonoBehaviour {
 				if(rightHandObj != null) {
 					animator.SetIKPositionWeight(AvatarIKGoal.RightHand,1);
 					animator.SetIKRotationWeight(AvatarIKGoal.RightHand,1);  
-					animator.SetIKPosition(AvatarIKGoal.RightHand,leftHandObj.position);
-					animator.SetIKRotation(AvatarIKGoal.RightHand,leftHandObj.rotation);
+					animator.SetIKPosition(AvatarIKGoal.RightHand,rightHandObj.position);
+					animator.SetIKRotation(AvatarIKGoal.RightHand,rightHandObj.rotation);
 				}        
 			}else          
 			{
