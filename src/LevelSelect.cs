@@ -242,6 +242,7 @@ public class LevelSelect : MonoBehaviour {
         {
             Preferences.Instance.Mode2 = 1;
             mode2.interactable = true;
+            unlockallmode.SetActive(false);
         }
         if (inapp == 10)
         {
