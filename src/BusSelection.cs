@@ -39,12 +39,13 @@ public class BusSelection : MonoBehaviour
     public Image fillbar;
 
     /// <summary>
-    /// The loop breaks at the first unowned item, so ib ends true only if items 1 to buses.Length
-    /// are all owned. In that case the UnlockAll flag is saved, and later checks skip the loop.
+    /// The loop breaks at the first unowned item, so allOwned ends true only if items 1 to
+    /// buses.Length are all owned. In that case the UnlockAll flag is saved, and later checks skip the
+    /// loop.
     /// </summary>
     void CheckUnlockAllButtonShow()
     {
-        bool ib = false;
+        bool allOwned = false;
 
         if (PlayerPrefs.GetInt("UnlockAll" + itemName, 0) != 1)
         {
@@ -52,16 +53,16 @@ public class BusSelection : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt(itemName+i, 0) == 1)
                 {
-                    ib = true;
+                    allOwned = true;
                 }
                 else
                 {
-                    ib = false;
+                    allOwned = false;
                     break;
                 }
             }
 
-            if(ib)
+            if(allOwned)
             {
                 PlayerPrefs.SetInt("UnlockAll" + itemName, 1);
             }
