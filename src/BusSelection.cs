@@ -141,14 +141,14 @@ public class BusSelection : MonoBehaviour
         else if (PlayerPrefs.GetInt(itemName + vehcileNumber) == 0)
         {
             // prices is 0-based while vehcileNumber is 1-based.
-            price.text = string.Empty + prices[vehcileNumber - 1].ToString();
+            price.text = prices[vehcileNumber - 1].ToString();
             lockImage.SetActive(true);
             buyButton.SetActive(true);
             select.SetActive(false);
         }
 
 
-        totalEarning.text = string.Empty + Preferences.Instance.Coins.ToString();
+        totalEarning.text = Preferences.Instance.Coins.ToString();
     }
 
     void SetSpecsAndGUn()

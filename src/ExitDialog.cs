@@ -29,8 +29,7 @@ public class ExitDialog : MonoBehaviour
     public void OnAdsButtonClick()
     {
         // Opens the link of the ad picked on enable, so the link matches the image shown.
-        string url = adsArray[random]._url;
-        Application.OpenURL(url);
+        Application.OpenURL(adsArray[random]._url);
     }
 
 }

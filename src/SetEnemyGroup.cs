@@ -19,7 +19,7 @@ public class SetEnemyGroup : MonoBehaviour
         for (int i = 0; i < EnemyCount; i++)
         {
             GameObject enemyClone = Instantiate(EnemyPrefabs[i], transform);
-               enemyClone.transform.localPosition = Vector3.zero + new Vector3(pos[i].x,enemyClone.transform.localPosition.y,pos[i].y);
+               enemyClone.transform.localPosition = new Vector3(pos[i].x,enemyClone.transform.localPosition.y,pos[i].y);
 
             // Lift the enemy to y 200 and cast down 1000 units so it lands on the terrain. With no
             // hit it stays at 200.
